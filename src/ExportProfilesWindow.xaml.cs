@@ -408,9 +408,7 @@ namespace ProfileManager
         {
             if (UsersListView.HasItems)
             {
-                // These select the ListView rows, not the ToBeExported check boxes, so the set of
-                // users that gets exported does not change.
-                UsersListView.SelectAll();
+                UsersList.ForEach(user => user.ToBeExported = true);
             }
         }
 
@@ -418,7 +416,7 @@ namespace ProfileManager
         {
             if (UsersListView.HasItems)
             {
-                UsersListView.UnselectAll();
+                UsersList.ForEach(user => user.ToBeExported = false);
             }
         }
 
