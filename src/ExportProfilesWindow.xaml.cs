@@ -265,124 +265,135 @@ namespace ProfileManager
             }
             #endregion validations
 
-            #region copy selected profiles
-            if (!ExportToFileName.EndsWith(".nvd"))
+            try
             {
-                ExportToFileName += ".nvd";
-            }
-            // The source database is copied whole over the target, and then the copy is stripped
-            // of factory data and licensing data. Profiles are written back into it from the
-            // source below.
-            File.Create(ExportToFileName).Close(); 
-            File.Copy(FileName, ExportToFileName, true);
-            client.ResetFactoryCustomPath(ExportToFileName, false);
-            client.RemoveLicensingDataCustomPath(ExportToFileName);
-
-            if (ExportPublic)
-            {
-                var publicProfiles = client.GetAllPublicProfilesCustomPath(FileName);
-                var publicPresets = client.GetAllPublicPresetsCustomPath(FileName);
-
-                // An empty public set only counts as an error when no private profiles will be
-                // exported either. In that case the public loops are skipped, but the private
-                // section still runs.
-                if (publicProfiles == null || publicProfiles.Count == 0)
+                #region copy selected profiles
+                if (!ExportToFileName.EndsWith(".nvd"))
                 {
-                    if (publicPresets == null || publicPresets.Count == 0)
-                    {
-                        if(!ExportPrivate || (ExportPrivate && (this.UsersList == null || this.UsersList.Count == 0 || this.UsersList.Count(user => user.ToBeExported) == 0)))
-                        {
-                            MessageBoxWindow msgBox = new MessageBoxWindow(CustomControls.MessageBoxWindow.MessageType.Error, CustomControls.MessageBoxWindow.BoxType.OK) { MessageCaption = Title, MessageText = App._resources["NothingToBeExportedMessage"].ToString(), Owner = this, WindowStartupLocation = System.Windows.WindowStartupLocation.CenterOwner, Icon = Icon };
-                            msgBox.ShowDialog();
-                            error = true;
-                        }
-                    }
+                    ExportToFileName += ".nvd";
                 }
+                // The source database is copied whole over the target, and then the copy is stripped
+                // of factory data and licensing data. Profiles are written back into it from the
+                // source below.
+                File.Create(ExportToFileName).Close(); 
+                File.Copy(FileName, ExportToFileName, true);
+                client.ResetFactoryCustomPath(ExportToFileName, false);
+                client.RemoveLicensingDataCustomPath(ExportToFileName);
 
-                if (!error)
+                if (ExportPublic)
                 {
-                    // For each profile, its owner is looked up in the source database and attached
-                    // so ownership survives the move. Vendor items with no owner get the fixed
-                    // vendor user, and anything else is saved with whatever User it loaded with.
-                    foreach (Preset p in publicProfiles)
+                    var publicProfiles = client.GetAllPublicProfilesCustomPath(FileName);
+                    var publicPresets = client.GetAllPublicPresetsCustomPath(FileName);
+
+                    // An empty public set only counts as an error when no private profiles will be
+                    // exported either. In that case the public loops are skipped, but the private
+                    // section still runs. A null list from the service is taken as empty.
+                    if (publicProfiles == null || publicProfiles.Count == 0)
                     {
-                        var profile = client.LoadPresetTreeCustomPath(p.Id, FileName);
-                        var usr = client.GetUserCustomPath(p.Owner, FileName);
-                        if (usr != null)
+                        if (publicPresets == null || publicPresets.Count == 0)
                         {
-                            profile.User = new User() { Domain = usr.Domain, Name = usr.Name, Id = usr.Id };
+                            if(!ExportPrivate || (ExportPrivate && (this.UsersList == null || this.UsersList.Count == 0 || this.UsersList.Count(user => user.ToBeExported) == 0)))
+                            {
+                                MessageBoxWindow msgBox = new MessageBoxWindow(CustomControls.MessageBoxWindow.MessageType.Error, CustomControls.MessageBoxWindow.BoxType.OK) { MessageCaption = Title, MessageText = App._resources["NothingToBeExportedMessage"].ToString(), Owner = this, WindowStartupLocation = System.Windows.WindowStartupLocation.CenterOwner, Icon = Icon };
+                                msgBox.ShowDialog();
+                                error = true;
+                            }
                         }
-                        else if (p.IsVendor)
-                        {
-                            profile.User = new User() { Domain = "Prilaria", Name = "Vendor", Id = Guid.Parse("e631aa7dd6bb489c8f25cfdb1b4fd367") };
-                        }
-                        client.SavePresetTreeCustomPath(profile, ExportToFileName);
                     }
 
-                    foreach (Preset p in publicPresets)
+                    if (!error)
                     {
-                        var preset = client.LoadPresetTreeCustomPath(p.Id, FileName);
-                        var usr = client.GetUserCustomPath(p.Owner, FileName);
-                        if (usr != null)
+                        // For each profile, its owner is looked up in the source database and attached
+                        // so ownership survives the move. Vendor items with no owner get the fixed
+                        // vendor user, and anything else is saved with whatever User it loaded with.
+                        foreach (Preset p in publicProfiles ?? Enumerable.Empty<Preset>())
                         {
-                            preset.User = new User() { Domain = usr.Domain, Name = usr.Name, Id = usr.Id };
-                        }
-                        else if (p.IsVendor)
-                        {
-                            preset.User = new User() { Domain = "Prilaria", Name = "Vendor", Id = Guid.Parse("e631aa7dd6bb489c8f25cfdb1b4fd367") };
-                        }
-                        client.SavePresetTreeCustomPath(preset, ExportToFileName);
-                    }
-                }
-            }
-            #endregion
-
-            #region export user presets
-            if (ExportPrivate)
-            {
-                foreach (ExportProfile user in UsersList)
-                {
-                    if (user.ToBeExported)
-                    {
-                        var privatePresets = client.GetAllPrivatePresetsCustomPath(FileName, user.UserId);
-
-                        foreach (Preset p in privatePresets)
-                        {
-                            var privateProfile = client.LoadPresetTreeCustomPath(p.Id, FileName);
+                            var profile = client.LoadPresetTreeCustomPath(p.Id, FileName);
                             var usr = client.GetUserCustomPath(p.Owner, FileName);
                             if (usr != null)
                             {
-                                privateProfile.User = new User() { Domain = usr.Domain, Name = usr.Name, Id = usr.Id };
+                                profile.User = new User() { Domain = usr.Domain, Name = usr.Name, Id = usr.Id };
                             }
                             else if (p.IsVendor)
                             {
-                                privateProfile.User = new User() { Domain = "Prilaria", Name = "Vendor", Id = Guid.Parse("e631aa7dd6bb489c8f25cfdb1b4fd367") };
+                                profile.User = new User() { Domain = "Prilaria", Name = "Vendor", Id = Guid.Parse("e631aa7dd6bb489c8f25cfdb1b4fd367") };
                             }
-                            client.SavePresetTreeCustomPath(privateProfile, ExportToFileName);
-                            // Child presets that are not private are copied too, so a private
-                            // profile keeps working in the export even if public export is off.
-                            foreach (var item in privateProfile.Presets)
+                            client.SavePresetTreeCustomPath(profile, ExportToFileName);
+                        }
+
+                        foreach (Preset p in publicPresets ?? Enumerable.Empty<Preset>())
+                        {
+                            var preset = client.LoadPresetTreeCustomPath(p.Id, FileName);
+                            var usr = client.GetUserCustomPath(p.Owner, FileName);
+                            if (usr != null)
                             {
-                                if (!item.IsPrivate)
+                                preset.User = new User() { Domain = usr.Domain, Name = usr.Name, Id = usr.Id };
+                            }
+                            else if (p.IsVendor)
+                            {
+                                preset.User = new User() { Domain = "Prilaria", Name = "Vendor", Id = Guid.Parse("e631aa7dd6bb489c8f25cfdb1b4fd367") };
+                            }
+                            client.SavePresetTreeCustomPath(preset, ExportToFileName);
+                        }
+                    }
+                }
+                #endregion
+
+                #region export user presets
+                if (ExportPrivate)
+                {
+                    foreach (ExportProfile user in UsersList)
+                    {
+                        if (user.ToBeExported)
+                        {
+                            var privatePresets = client.GetAllPrivatePresetsCustomPath(FileName, user.UserId);
+
+                            foreach (Preset p in privatePresets ?? Enumerable.Empty<Preset>())
+                            {
+                                var privateProfile = client.LoadPresetTreeCustomPath(p.Id, FileName);
+                                var usr = client.GetUserCustomPath(p.Owner, FileName);
+                                if (usr != null)
                                 {
-                                    var tmp = client.LoadPresetTreeCustomPath(item.Id, FileName);
-                                    var owner = client.GetUserCustomPath(item.Owner, FileName);
-                                    if (owner != null)
+                                    privateProfile.User = new User() { Domain = usr.Domain, Name = usr.Name, Id = usr.Id };
+                                }
+                                else if (p.IsVendor)
+                                {
+                                    privateProfile.User = new User() { Domain = "Prilaria", Name = "Vendor", Id = Guid.Parse("e631aa7dd6bb489c8f25cfdb1b4fd367") };
+                                }
+                                client.SavePresetTreeCustomPath(privateProfile, ExportToFileName);
+                                // Child presets that are not private are copied too, so a private
+                                // profile keeps working in the export even if public export is off.
+                                foreach (var item in privateProfile.Presets)
+                                {
+                                    if (!item.IsPrivate)
                                     {
-                                        tmp.User = new User() { Domain = owner.Domain, Name = owner.Name, Id = owner.Id };
+                                        var tmp = client.LoadPresetTreeCustomPath(item.Id, FileName);
+                                        var owner = client.GetUserCustomPath(item.Owner, FileName);
+                                        if (owner != null)
+                                        {
+                                            tmp.User = new User() { Domain = owner.Domain, Name = owner.Name, Id = owner.Id };
+                                        }
+                                        else if (item.IsVendor)
+                                        {
+                                            tmp.User = new User() { Domain = "Prilaria", Name = "Vendor", Id = Guid.Parse("e631aa7dd6bb489c8f25cfdb1b4fd367") };
+                                        }
+                                        client.SavePresetTreeCustomPath(tmp, ExportToFileName);
                                     }
-                                    else if (item.IsVendor)
-                                    {
-                                        tmp.User = new User() { Domain = "Prilaria", Name = "Vendor", Id = Guid.Parse("e631aa7dd6bb489c8f25cfdb1b4fd367") };
-                                    }
-                                    client.SavePresetTreeCustomPath(tmp, ExportToFileName);
                                 }
                             }
                         }
                     }
                 }
+                #endregion
             }
-            #endregion
+            catch (Exception)
+            {
+                // A failed read or write, such as a locked target or a service failure, is reported
+                // and the window stays open.
+                MessageBoxWindow msgBox = new MessageBoxWindow(CustomControls.MessageBoxWindow.MessageType.Error, CustomControls.MessageBoxWindow.BoxType.OK) { MessageCaption = Title, MessageText = App._resources["ErrorExportFile"].ToString(), Owner = this, WindowStartupLocation = System.Windows.WindowStartupLocation.CenterOwner, Icon = Icon };
+                msgBox.ShowDialog();
+                error = true;
+            }
 
             // The window closes only when no error was flagged. Even when an error is flagged, the
             // target file has already been created and partly written.
@@ -440,7 +451,18 @@ namespace ProfileManager
             // The default database is the OEM's .prf file under the common application data
             // folder, in a version- and OEM-specific subfolder.
             FileName = (Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)) + @"\Softland\novaPDF " + App.MajorVersion + @"\" + App.OEMID + @"\" + App.OEMID + ".prf";
-            LoadPresets();
+
+            // This runs from the constructor too, when the window isn't shown and can't own the box
+            // yet. A failure to load leaves the list empty and is reported.
+            try
+            {
+                LoadPresets();
+            }
+            catch (Exception)
+            {
+                MessageBoxWindow msgBox = new MessageBoxWindow(CustomControls.MessageBoxWindow.MessageType.Error, CustomControls.MessageBoxWindow.BoxType.OK) { MessageCaption = Title, MessageText = App._resources["ErrorExportFile"].ToString(), Owner = IsLoaded ? this : null, WindowStartupLocation = System.Windows.WindowStartupLocation.CenterOwner, Icon = Icon };
+                msgBox.ShowDialog();
+            }
         }
     }
 
