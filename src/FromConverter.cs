@@ -81,7 +81,7 @@ namespace ProfileManager
                     if ((c as EmailSmtpComponent).AuthenticationRequiredView)
                         return (c as EmailSmtpComponent).AccountView + "@" + (c as EmailSmtpComponent).ServerView;
                     else
-                        return (c as EmailSmtpComponent).FromAddressView + "@" + (c as EmailSmtpComponent).ServerView;
+                        return (c as EmailSmtpComponent).FromAddressView;
                 }
 
                 if (c is EmailOutlookComponent)
