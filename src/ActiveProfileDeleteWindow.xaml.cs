@@ -110,7 +110,12 @@ namespace ProfileManager
                                 // the comparison above expects.
                                 tmpKey.SetValue("ActiveProfileGUID", '{' + (publicProfilesComboBox.SelectedItem as Preset).Id.ToString() + '}');
                             }
+                            if (tmpKey != null)
+                            {
+                                tmpKey.Close();
+                            }
                         }
+                        rk.Close();
                         NovaUtil.Instance.BroadcastChangedActiveMessage();
                     }
                     this.DialogResult = true;
