@@ -30,7 +30,7 @@ namespace ProfileManager
         /// </summary>
         public static bool IsOpened;
         /// <summary>
-        /// Created lazily on the first LoadPresets and reused by OkButton_Click. It stays null
+        /// Created lazily on the first LoadUsers and reused by OkButton_Click. It stays null
         /// until a source database has been chosen.
         /// </summary>
         private WAFServiceContract client;
@@ -170,7 +170,7 @@ namespace ProfileManager
 
                     // Any error while loading the user list, such as a service failure, is
                     // reported by the generic export-file message below.
-                    LoadPresets();
+                    LoadUsers();
                 }
             }
             catch (Exception)
@@ -180,7 +180,7 @@ namespace ProfileManager
             }
         }
 
-        private void LoadPresets()
+        private void LoadUsers()
         {
             // The list is cleared both in UsersList and in the ListView's own Items, because the
             // view is filled directly and not through binding.
@@ -456,7 +456,7 @@ namespace ProfileManager
             // yet. A failure to load leaves the list empty and is reported.
             try
             {
-                LoadPresets();
+                LoadUsers();
             }
             catch (Exception)
             {
